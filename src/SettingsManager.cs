@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// Typed wrapper over PlayerPrefs. Only int, string, bool and float are handled.
 /// </summary>
-public class SettingsManager
+public class SettingsManager : ISettingsService
 {
 	public static T ConvertValue<T, U>(U value) where U : IConvertible
 	{
@@ -41,6 +41,12 @@ public class SettingsManager
 
 		// A stored key of an unhandled type still yields default(T), not defaultValue.
 		return default(T);
+	}
+	T ISettingsService.Get<T>(string key, T defaultValue){
+		return Get(key, defaultValue);
+	}
+	void ISettingsService.Set<T>(string key, T value){
+		Set(key, value);
 	}
 	public static bool IsFBConnected{
 		get { return SettingsManager.Get("IsFBConnected",false); }

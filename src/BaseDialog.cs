@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class BaseDialog : MonoBehaviour
+{
+	public void CloseAction()
+	{
+		Destroy (gameObject);
+	}
+}

@@ -1,0 +1,4 @@
+public interface IGameInfoServices
+{
+	int Gems { get; set; }
+}

@@ -1,0 +1,6 @@
+public enum LevelStateEnum
+{
+	Locked,
+	Current,
+	Completed
+}
