@@ -53,6 +53,7 @@ public static class Program
 		ball.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D { relativeVelocity = new Vector2(0, 3) });
 		Console.WriteLine("ball hits the floor, sound volume: " + ball.GetComponent<AudioSource>().volume);
 		balloon.Explode();
+		balloon.RunPendingInvokes();
 		Console.WriteLine("balloon popped: " + balloon.IsExploded + ", visible: " + balloon.GetComponent<SpriteRenderer>().enabled);
 		ball.OnPress(true);
 		Console.WriteLine("press, game started: " + GameManager.IsGameStarted + ", ball at " + Show(ball.transform.position)

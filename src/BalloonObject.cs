@@ -13,6 +13,9 @@ public class BalloonObject : RopeConnectableObject
 	public override void Deactivate()
 	{
 		base.Deactivate();
+		if (isHintObject && !GameManager.IsEditorMode)
+			return;
+		CancelInvoke("Exploded");
 
 		// Undoes everything Exploded changed, so a reset balloon is visible, solid and rising
 		// again.
@@ -34,7 +37,7 @@ public class BalloonObject : RopeConnectableObject
 			GetComponent<Animator>().Play("balloon", -1, 0);
 			// Exploded runs 0.2 s later, so the pop animation starts before the sprite and
 			// collider vanish.
-			InvokeRepeating("Exploded", 0.2f, 0);
+			Invoke("Exploded", 0.2f);
 			ObjectSoundAudioSource.Play();
 			IsExploded = true;
 			

@@ -225,7 +225,8 @@ public class BaseObject : MonoBehaviour
 	public void Press(bool isPressed, bool interactImmediatly) {
 		this.OnPress (isPressed);
 		if (interactImmediatly) {
-			_pressStartTime = Time.fixedTime;
+			// The press counts as long past, so dragging skips the 0.1 s delay.
+			_pressStartTime = float.NegativeInfinity;
 		}
 		if (isPressed) {
 			this.PlaceOnTop ();

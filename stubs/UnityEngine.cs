@@ -128,10 +128,26 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
-		// There is no clock: the method is called once, at once.
-		public void InvokeRepeating(string methodName, float time, float repeatRate)
+		private readonly List<string> pendingInvokes = new List<string>();
+
+		// There is no clock: the method waits until the host says that its delay has passed.
+		public void Invoke(string methodName, float time)
 		{
-			Call(methodName, null);
+			pendingInvokes.Add(methodName);
+		}
+
+		public void CancelInvoke(string methodName)
+		{
+			pendingInvokes.RemoveAll(name => name == methodName);
+		}
+
+		// The host's part: the delays of all waiting methods have passed.
+		public void RunPendingInvokes()
+		{
+			string[] due = pendingInvokes.ToArray();
+			pendingInvokes.Clear();
+			foreach (string methodName in due)
+				Call(methodName, null);
 		}
 
 		// There are no frames: the coroutine runs to its end at once.

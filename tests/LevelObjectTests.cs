@@ -193,6 +193,7 @@ public class LevelObjectTests : SceneTest
 		GameManager.Instance.StartGame();
 
 		balloon.Explode();
+		balloon.RunPendingInvokes();
 		Assert.True(balloon.IsExploded);
 		Assert.Equal("balloon", animator.playingState);
 		Assert.False(balloon.GetComponent<SpriteRenderer>().enabled);
@@ -208,5 +209,30 @@ public class LevelObjectTests : SceneTest
 		Assert.Equal(0, animator.speed);
 		Assert.True(shadow.enabled);
 		Assert.False(balloon.GetComponent<AudioSource>().isPlaying);
+
+		// A reset before the pop has finished keeps the balloon whole.
+		GameManager.Instance.StartGame();
+		balloon.Explode();
+		GameManager.Instance.StopGame();
+		balloon.RunPendingInvokes();
+		Assert.True(balloon.GetComponent<SpriteRenderer>().enabled);
+		Assert.Equal(-1.5f, balloon.GetComponent<Rigidbody2D>().gravityScale);
+	}
+
+	[Fact]
+	public void HintBalloonStaysHiddenWhenTheRunIsReset()
+	{
+		var balloon = LevelScene.AddObject<BalloonObject>("Balloon", Vector3.zero);
+		balloon.isHintObject = true;
+		var collider = balloon.gameObject.AddComponent<PolygonCollider2D>();
+		balloon.gameObject.AddComponent<Animator>();
+		var shadow = balloon.gameObject.AddComponent<Shadow>();
+		balloon.gameObject.SendMessage("Start");
+
+		GameManager.Instance.StartGame();
+		GameManager.Instance.StopGame();
+
+		Assert.False(collider.enabled);
+		Assert.False(shadow.enabled);
 	}
 }
